@@ -50,6 +50,12 @@ public class BusSelectionScriptNew : MonoBehaviour
 
 	public void unlockAllButtonClicked()
 	{
+		GameObject.Find("buttonclick").GetComponent<AudioSource>().Play();
+		Billing.Store.Purchase("unlockall", (bool paid) =>
+		{
+			if (paid)
+				PurchaseDoneDial.SetActive(true);
+		});
 	}
 	   
 
@@ -69,7 +75,7 @@ public class BusSelectionScriptNew : MonoBehaviour
         PlayerPrefs.SetInt("Bus13Status", 1);
         // The 2000 bonus is only granted inside the callback, and it is granted whatever success
         // is passed. The bus flags above are written straight away.
-        Social.ReportProgress("ACHIEVEMENT_ID_PLACEHOLDER", 100, (bool success) =>
+        Social.ReportProgress(GPGSIds.achievement_cars_unlocked, 100, (bool success) =>
         {
             PlayerPrefs.SetInt("UserCash", PlayerPrefs.GetInt("UserCash") + 2000);
             cashText.text = " " + PlayerPrefs.GetInt("UserCash");

@@ -171,7 +171,7 @@ public class GameplayScript : MonoBehaviour
         {
             // This callback adds 2000 cash on every completion of level 1, whatever success
             // reports.
-            Social.ReportProgress("ACHIEVEMENT_ID_LEVEL_1",100, (bool success) => {
+            Social.ReportProgress(GPGSIds.achievement_level_1,100, (bool success) => {
                 PlayerPrefs.SetInt("UserCash", PlayerPrefs.GetInt("UserCash")+2000);
                 BusSelectionScriptNew.instance.cashText.text = " " + PlayerPrefs.GetInt("UserCash");
             });
@@ -179,14 +179,14 @@ public class GameplayScript : MonoBehaviour
 
         if (PlayerPrefs.GetInt("CurrentLevel") == 15)
         {
-            Social.ReportProgress("ACHIEVEMENT_ID_LEVEL_15", 100, (bool success) => {
+            Social.ReportProgress(GPGSIds.achievement_game_completed, 100, (bool success) => {
                 PlayerPrefs.SetInt("UserCash", PlayerPrefs.GetInt("UserCash") + 2000);
                 BusSelectionScriptNew.instance.cashText.text = " " + PlayerPrefs.GetInt("UserCash");
             });
         }
 
         // The score is the level number times 150. For example, level 15 posts 2250.
-        Social.ReportScore(PlayerPrefs.GetInt("CurrentLevel") * 150, "LEADERBOARD_ID", (bool success) => {
+        Social.ReportScore(PlayerPrefs.GetInt("CurrentLevel") * 150, GPGSIds.leaderboard_score, (bool success) => {
         });
     }
 
@@ -223,6 +223,13 @@ public class GameplayScript : MonoBehaviour
         }
 
         return minutes + " : " + seconds;
+    }
+
+    public void StartButtonClicked()
+    {
+        Time.timeScale = 1f;
+        isGameStarted = true;
+        ShowGameButtons();
     }
 
     public void pausebuttonclicked()
