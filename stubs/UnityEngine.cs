@@ -17,7 +17,7 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !(o is null) && !o.dropped;
 
         public static T FindObjectOfType<T>() where T : Component =>
-            Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            Host.Live(Host.objects).OfType<T>().FirstOrDefault();
 
         public static void DontDestroyOnLoad(GameObject target) => Host.kept.Add(target);
     }
@@ -251,6 +251,9 @@ namespace UnityEngine
             pending = null;
         }
 
+        internal static IEnumerable<Component> Live(IEnumerable<GameObject> from) =>
+            from.Where(g => g.activeInHierarchy).SelectMany(g => g.components);
+
         static void Drop()
         {
             foreach (var g in objects.Where(g => !kept.Contains(g)))
@@ -277,7 +280,7 @@ namespace UnityEngine
             Console.WriteLine("scene: " + name);
             int first = objects.Count;
             scenes[index].build();
-            var built = objects.Skip(first).Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            var built = Live(objects.Skip(first)).OfType<MonoBehaviour>().ToList();
             built.ForEach(Awake);
             built.ForEach(Begin);
         }
@@ -331,7 +334,7 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.fixedTime += Time.deltaTime;
-            var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            var live = Live(objects).OfType<MonoBehaviour>().ToList();
             live.ForEach(Begin);
             live.ForEach(b => Send(b, "Update"));
             foreach (var i in invokes.Where(i => i.due <= Time.fixedTime).ToList())
@@ -365,7 +368,7 @@ namespace UnityEngine
         // Taps a button: calls the public method of the scene's component, then runs one frame.
         public static void Tap(string type, string method, params object[] args)
         {
-            var target = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(c => c.GetType().Name == type);
+            var target = Live(objects).FirstOrDefault(c => c.GetType().Name == type);
             if (target?.GetType().GetMethod(method) == null)
                 Debug.LogError("No active " + type + " with " + method);
             else
