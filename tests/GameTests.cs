@@ -22,13 +22,23 @@ public class GameTests
     static Rigidbody Bus => GameObject.Find("Bus").GetComponent<Rigidbody>();
 
     static void ToMenu() => Run("wait 6");
-    static void ToLevels() => Run("wait 6", "MainMenuScriptNew.PlayButtonClicked", "wait 1");
-    static void ToBuses() => Run("wait 6", "MainMenuScriptNew.PlayButtonClicked", "wait 1", "LevelSelectionScript.LevelButtonClicked 0", "wait 1");
+
+    static void ToLevels()
+    {
+        ToMenu();
+        Run("MainMenuScriptNew.PlayButtonClicked", "wait 1");
+    }
+
+    static void ToBuses(int level = 1)
+    {
+        ToLevels();
+        Run("LevelSelectionScript.LevelButtonClicked " + (level - 1), "wait 1");
+    }
 
     static void ToLevel(int level, bool start = true)
     {
-        Run("wait 6", "MainMenuScriptNew.PlayButtonClicked", "wait 1", "LevelSelectionScript.LevelButtonClicked " + (level - 1),
-            "wait 1", "BusSelectionScriptNew.SelectButtonClicked", "wait 1");
+        ToBuses(level);
+        Run("BusSelectionScriptNew.SelectButtonClicked", "wait 1");
         if (start)
             Run("GameplayScript.StartButtonClicked");
     }
