@@ -102,6 +102,8 @@ public class BusSelectionScriptNew : MonoBehaviour
 
 	void Update()
 	{
+		if (BuyDialog.activeSelf || NotEnoughCashDialog.activeSelf)
+			return;
 		if (currentBus == 1)
 			leftButton.SetActive(false);
 		else

@@ -212,7 +212,7 @@ public class GameTests
         PlayerPrefs.SetInt("UserCash", 1500);
         ToBuses();
         Run("BusSelectionScriptNew.RightButtonClicked", "BusSelectionScriptNew.BuyButtonClicked");
-        Assert.True(Shown("BuyDialog"));
+        Assert.True(Shown("BuyDialog") && !Shown("Left") && !Shown("Right"));
         Run("BusSelectionScriptNew.YesButtonClickedBuyDialog");
         Assert.False(Shown("BuyDialog"));
         Assert.Equal(1, Pref("Bus2Status"));
