@@ -44,7 +44,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job01_Splash_SpinnersTurnAndMainMenuLoadsAfterFiveSeconds()
+    public void Splash_SpinnersTurnAndMainMenuLoadsAfterFiveSeconds()
     {
         Run("wait 1");
         Assert.Equal(100f, GameObject.Find("SpinnerClockWise").transform.eulerAngles.z);
@@ -56,7 +56,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job02_MainMenuStart_SignsInRestoresTimeAndShowsRateDialogOnThirdStart()
+    public void MainMenuStart_SignsInRestoresTimeAndShowsRateDialogOnThirdStart()
     {
         PlayerPrefs.SetInt("ShowRateDialog", 3);
         ToMenu();
@@ -84,7 +84,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job03_Play_ShowsLoadingAndAdThenLevelSelection()
+    public void Play_ShowsLoadingAndAdThenLevelSelection()
     {
         Run("wait 6", "MainMenuScriptNew.PlayButtonClicked");
         Assert.True(Shown("Loading") && GameObject.Find("buttonclick").GetComponent<AudioSource>().isPlaying);
@@ -94,7 +94,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job04_SettingsDialog_OpensAndOkCloses()
+    public void SettingsDialog_OpensAndOkCloses()
     {
         Run("wait 6", "MainMenuScriptNew.SettingbuttonClicked");
         Assert.True(Shown("SettingDialog") && !Shown("MainMenuButtons"));
@@ -103,7 +103,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job05_RateDialog_LaterClosesAndLikeRatesAndOpensStore()
+    public void RateDialog_LaterClosesAndLikeRatesAndOpensStore()
     {
         PlayerPrefs.SetInt("ShowRateDialog", 3);
         Run("wait 6", "MainMenuScriptNew.LaterButtonClicked");
@@ -116,7 +116,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job06_Exit_EscapeOrQuitOpensDialog_NoGoesBack_YesQuits()
+    public void Exit_EscapeOrQuitOpensDialog_NoGoesBack_YesQuits()
     {
         Run("wait 6", "press Escape");
         Assert.True(Shown("ExitDialog") && Logged("Unity Ads: video shown"));
@@ -129,7 +129,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job07_MoreAppsAndInHouseAd_OpenStorePages()
+    public void MoreAppsAndInHouseAd_OpenStorePages()
     {
         Run("wait 6", "MainMenuScriptNew.MoreAppsButtonClicked", "MainMenuScriptNew.inhouseADD");
         Assert.True(Logged("OpenURL market://search?q=pub:Example Studio"));
@@ -137,7 +137,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job08_AchievementsAndLeaderboard_ShowWhatWasReported()
+    public void AchievementsAndLeaderboard_ShowWhatWasReported()
     {
         ToLevel(1);
         Run("GameplayScript.ShowGameComplete", "PauseMenuScript.HomeButtonClicked", "wait 1",
@@ -147,7 +147,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job09_LevelSelectionStart_UnlocksTheFirstLevelsAndSelectsTheHighest()
+    public void LevelSelectionStart_UnlocksTheFirstLevelsAndSelectsTheHighest()
     {
         PlayerPrefs.SetInt("totalLevels", 3);
         ToLevels();
@@ -157,7 +157,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job10_LevelButton_SetsLevelShowsAdsAndLoadsBusSelection()
+    public void LevelButton_SetsLevelShowsAdsAndLoadsBusSelection()
     {
         ToLevels();
         Run("LevelSelectionScript.LevelButtonClicked 4");
@@ -169,7 +169,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job11_LevelSelectionBack_ShowsAdsAndLoadsMainMenu()
+    public void LevelSelectionBack_ShowsAdsAndLoadsMainMenu()
     {
         ToLevels();
         Host.log.Clear();
@@ -180,7 +180,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job12_BusSelection_ShowsCashAndBrowsesBusesWithLocksAndPrices()
+    public void BusSelection_ShowsCashAndBrowsesBusesWithLocksAndPrices()
     {
         PlayerPrefs.SetInt("UserCash", 1234);
         ToBuses();
@@ -207,7 +207,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job13_Buy_YesUnlocksTheBusAndTakesItsPrice()
+    public void Buy_YesUnlocksTheBusAndTakesItsPrice()
     {
         PlayerPrefs.SetInt("UserCash", 1500);
         ToBuses();
@@ -236,7 +236,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job14_Select_UnlockedBusIsSavedAndItsLevelLoads()
+    public void Select_UnlockedBusIsSavedAndItsLevelLoads()
     {
         ToBuses();
         Run("BusSelectionScriptNew.SelectButtonClicked", "wait 1");
@@ -256,7 +256,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job15_FreeCashVideo_Adds500()
+    public void FreeCashVideo_Adds500()
     {
         PlayerPrefs.SetInt("UserCash", 100);
         ToBuses();
@@ -266,7 +266,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job16_UnlockAll_UnpaidChangesNothing_PaidUnlocksEveryBus()
+    public void UnlockAll_UnpaidChangesNothing_PaidUnlocksEveryBus()
     {
         ToBuses();
         Run("BusSelectionScriptNew.RightButtonClicked", "BusSelectionScriptNew.unlockAllButtonClicked");
@@ -291,7 +291,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job17_BusSelectionBack_LoadsLevelSelection()
+    public void BusSelectionBack_LoadsLevelSelection()
     {
         ToBuses();
         Run("BusSelectionScriptNew.BackButtonClicked");
@@ -301,7 +301,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job18_LevelStart_FrozenUntilStartThenShowsTheButtonsForControls()
+    public void LevelStart_FrozenUntilStartThenShowsTheButtonsForControls()
     {
         ToLevel(1, false);
         Assert.True(Logged("AdMob: banner at TopLeft"));
@@ -326,7 +326,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job19_Countdown_ShowsTheClockAndFailsAtZero()
+    public void Countdown_ShowsTheClockAndFailsAtZero()
     {
         ToLevel(1);
         Run("wait 1");
@@ -344,7 +344,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job20_Complete_PaysUnlocksNextAndReportsLevelOne()
+    public void Complete_PaysUnlocksNextAndReportsLevelOne()
     {
         ToLevel(1);
         Run("GameplayScript.ShowGameComplete");
@@ -387,7 +387,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job21_Nitro_PushesTheBusWhileHeld()
+    public void Nitro_PushesTheBusWhileHeld()
     {
         ToLevel(1);
         Run("GameplayScript.NitroButtonClickedDown", "wait 1");
@@ -401,7 +401,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job22_Pause_FreezesTheClockUntilResume()
+    public void Pause_FreezesTheClockUntilResume()
     {
         ToLevel(1);
         foreach (var pause in new[] { "GameplayScript.pausebuttonclicked", "PauseMenuScript.PauseButtonClicked" })
@@ -419,7 +419,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job23_ControlOptions_SetTicksButtonsTiltAndSaveControls()
+    public void ControlOptions_SetTicksButtonsTiltAndSaveControls()
     {
         ToLevel(1);
         Run("PauseMenuScript.PauseButtonClicked", "PauseMenuScript.SteeringOptionClicked");
@@ -437,7 +437,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job24_RestartReloadsTheLevel_HomeLoadsMainMenu()
+    public void RestartReloadsTheLevel_HomeLoadsMainMenu()
     {
         ToLevel(1);
         var before = Object.FindObjectOfType<GameplayScript>();
@@ -452,7 +452,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job25_Booster_PushesTheBusWhileInsideItsTrigger()
+    public void Booster_PushesTheBusWhileInsideItsTrigger()
     {
         ToLevel(1);
         Run("enter Booster BusBody", "wait 0.1");
