@@ -19,7 +19,7 @@ public class BusSelectionScriptNew : MonoBehaviour
 
 	public GameObject PurchaseDoneDial;
 
-	int i;
+	int videoProvider;
 
 	public GameObject RewardedSucced ;
 	public GameObject RewardedFail;
@@ -495,10 +495,10 @@ public class BusSelectionScriptNew : MonoBehaviour
     public void SelectButtonClicked()
     {
         GameObject.Find("buttonclick").GetComponent<AudioSource>().Play();
-        int isBusLocked = PlayerPrefs.GetInt("Bus" + currentBus + "Status");
+        int busStatus = PlayerPrefs.GetInt("Bus" + currentBus + "Status");
         // Bus 1 may be selected without a status key. Any other bus still locked goes to the buy
         // flow instead.
-        if (isBusLocked == 1 || currentBus == 1)
+        if (busStatus == 1 || currentBus == 1)
         {
             // The chosen bus is saved before the level scene starts to load.
             PlayerPrefs.SetInt("SelectedBus", currentBus);
@@ -534,14 +534,14 @@ public class BusSelectionScriptNew : MonoBehaviour
     {
         GameObject.Find("buttonclick").GetComponent<AudioSource>().Play();
         Debug.Log("Free cash working");
-        // The integer overload excludes the upper bound, so i is only ever 1 or 2, picking one of
-        // the two ad providers.
-        i = Random.Range(1, 3);
-        if(i == 1)
+        // The integer overload excludes the upper bound, so videoProvider is only ever 1 or 2,
+        // picking one of the two ad providers.
+        videoProvider = Random.Range(1, 3);
+        if(videoProvider == 1)
         {
             UnityAdsHelper.instance.ShowRewardedAd();
         }
-        if(i == 2)
+        if(videoProvider == 2)
         {
             AdmobScript.instance.ShowVideo();
         }
