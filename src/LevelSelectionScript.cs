@@ -26,14 +26,14 @@ public class LevelSelectionScript : MonoBehaviour {
         // 3.
         selectedLevel = totalLevels - 1;
         PlayerPrefs.SetInt("CurrentLevel", selectedLevel + 1);
-        GameObject g = GameObject.Find("Locks");
+        GameObject locksParent = GameObject.Find("Locks");
         // Requires a "Locks" object with at least 15 children, in level order.
-        for (int i = 0; i <15; i++)
+        for (int i = 0; i < locks.Length; i++)
         {
-            locks[i] = g.transform.GetChild(i).gameObject;
+            locks[i] = locksParent.transform.GetChild(i).gameObject;
         }
 
-        for (int i = 0; i < 15; i++)
+        for (int i = 0; i < locks.Length; i++)
             locks[i].SetActive(true);
         // The length bound means a totalLevels above 15 unlocks everything without going out of
         // range.
