@@ -145,7 +145,7 @@ public class GameplayScript : MonoBehaviour
         int coins = PlayerPrefs.GetInt("UserCash");
         // The reward grows with the level number. For example, level 3 pays 500 * 3 = 1500.
         coins = coins + 500 * level_current;
-        RewardText.text = ((500*level_current))+"";
+        RewardText.text = (500*level_current)+"";
         PlayerPrefs.SetInt("UserCash", coins);
 
         
@@ -165,8 +165,7 @@ public class GameplayScript : MonoBehaviour
         Invoke("ShowAdComplete", 1);
 
 
-        float t = PlayerPrefs.GetFloat("Time");
-        print(t);
+        print(PlayerPrefs.GetFloat("Time"));
         if (PlayerPrefs.GetInt("CurrentLevel") == 1)
         {
             // This callback adds 2000 cash on every completion of level 1, whatever success
